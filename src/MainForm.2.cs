@@ -314,7 +314,7 @@ namespace IconTests
             this.imageHolder.SizeMode = PictureBoxSizeMode.StretchImage;
             this.imageHolder.TabIndex = 3;
             this.imageHolder.TabStop = false;
-            this.imageHolder.Text = null;
+            this.imageHolder.Text = string.Empty;
             this.imageHolder.Click += new EventHandler(Image_Click);
             // 
             // MainForm

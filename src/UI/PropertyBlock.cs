@@ -644,7 +644,7 @@ namespace IconTests.UI {
                 comboFonts.DrawMode = DrawMode.OwnerDrawVariable;
                 comboFonts.DrawItem += ComboFontsDrawItem;
                 // The preselected family is the one matching this control's own Font name.
-                Label result = fonts.SingleOrDefault(x => x.Font.Name.CompareTo(Font.Name) == 0);
+                Label result = fonts.FirstOrDefault(x => x.Font.Name.CompareTo(Font.Name) == 0);
 				if (result != null)
 				{
 					_internalIndexSet = true;
