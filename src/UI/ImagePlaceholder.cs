@@ -359,9 +359,9 @@ namespace IconTests.UI
                     // 0.5, an opaque pixel renders at about half opacity.
                     MTRALPHA.Matrix33 = _imageAlpha;
                     ia.SetColorMatrix(MTRALPHA, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-                    // The whole source image, in pixels, is stretched into the clip rectangle.
+                    // The whole source image, in pixels, is stretched over the whole control.
                     pe.Graphics.DrawImage(this.Image,
-                       pe.ClipRectangle,
+                       this.ClientRectangle,
                        default(float), default(float), Image.Width, Image.Height,
                        GraphicsUnit.Pixel, ia);
                 }
@@ -429,10 +429,10 @@ namespace IconTests.UI
 					if (arr != null && arr.Length > 1) pe.Graphics.DrawLines(pen, arr);
 				}
 			}
-            // The grip area is recomputed from the clip rectangle on every paint. Mouse handling
+            // The grip area is recomputed from the client area on every paint. Mouse handling
             // hit-tests against the value from the last paint.
             _glyphGripRectangle = new Rectangle
-                (pe.ClipRectangle.Right - 16, pe.ClipRectangle.Bottom - 16, 16, 16);
+                (ClientRectangle.Right - 16, ClientRectangle.Bottom - 16, 16, 16);
 			// While SaveImage(false) is in effect, the grip is not painted.
 			if (!_saving) ControlPaint.DrawSizeGrip(pe.Graphics, SystemColors.ControlLight, _glyphGripRectangle);
         }
