@@ -210,6 +210,12 @@ namespace IconTests.Tests
                 Ui.Get<Button>(panel, "buttonErase").PerformClick();
                 Assert.Equal(string.Empty, Ui.Holder(form).Text);
 
+                Ui.Get<ToolStripSplitButton>(form, "toolButtonPen").PerformButtonClick();
+                ImagePlaceholder holder = Ui.Holder(form);
+                Ui.TwoStrokes(holder);
+                Ui.Get<Button>(panel, "buttonErase").PerformClick();
+                Assert.False(holder.IsDirty);
+
                 Ui.Get<Button>(panel, "buttonClose").PerformClick();
                 Assert.False(panel.Visible);
                 Application.DoEvents();

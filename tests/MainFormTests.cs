@@ -145,8 +145,7 @@ namespace IconTests.Tests
         {
             ImagePlaceholder holder = Ui.Holder(form);
             holder.Text = "Hi";
-            Ui.Drag(holder, new Point(10, 50), new Point(20, 50), new Point(30, 50));
-            Ui.Drag(holder, new Point(10, 80), new Point(20, 80), new Point(30, 80));
+            Ui.TwoStrokes(holder);
             return holder;
         }
     }

@@ -95,6 +95,15 @@ namespace IconTests.Tests
             Call(holder, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, last.X, last.Y, 0));
         }
 
+        /// <summary>
+        /// Two pen strokes, the least that counts as drawn.
+        /// </summary>
+        internal static void TwoStrokes(ImagePlaceholder holder)
+        {
+            Drag(holder, new Point(10, 50), new Point(20, 50), new Point(30, 50));
+            Drag(holder, new Point(10, 80), new Point(20, 80), new Point(30, 80));
+        }
+
         internal static void Wheel(ImagePlaceholder holder, Point at, int delta)
         {
             Call(holder, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, at.X, at.Y, delta));
