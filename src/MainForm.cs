@@ -80,8 +80,8 @@ namespace IconTests
                 return;
             }
 
-            // The finally block runs Init whenever no file was loaded: an unknown flag, a missing
-            // second argument, a path that does not exist, or an exception leaving this block.
+            // The finally block runs Init whenever the block below has not: an unknown flag, a
+            // missing second argument, a path that does not exist, or an exception before Init.
             bool wasLoaded = false;
             try
             {
@@ -107,14 +107,20 @@ namespace IconTests
                                 if (!string.IsNullOrEmpty(tmpPath) && File.Exists(tmpPath))
                                 {
                                     // Init runs here instead of in the finally block, and
-                                    // wasLoaded tells the finally block it has already run.
+                                    // wasLoaded tells the finally block it has already run, even
+                                    // when the picture then fails to load.
                                     Init();
-                                    imageHolder.Image = Image.FromFile(tmpPath);
                                     wasLoaded = true;
+                                    imageHolder.Image = Image.FromFile(tmpPath);
                                 }
                             }
                             catch (FileNotFoundException)
                             {
+                                MessageBox.Show(Resources.MessageLoadFileFail, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            }
+                            catch (OutOfMemoryException)
+                            {
+                                // GDI+ throws this for a file it cannot decode; the window starts empty.
                                 MessageBox.Show(Resources.MessageLoadFileFail, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         } //if (!string.IsNullOrEmpty(args[1]))
@@ -423,22 +429,32 @@ namespace IconTests
                             // FilterIndex is 1-based and follows the order in Filter: 1 ICO, 2
                             // PNG, 3 JPEG, 4 BMP. Index 0 also saves as ICO. Reordering Filter
                             // means renumbering these branches.
-                            if (dialog.FilterIndex == 1 || dialog.FilterIndex == 0)
-                                wasSaved = IconUtility.SaveHeader(dialog.FileName, bmp, true);
-                            else if (dialog.FilterIndex == 2)
+                            try
                             {
-                                bmp.Save(dialog.FileName, ImageFormat.Png);
-                                wasSaved = true;
+                                if (dialog.FilterIndex == 1 || dialog.FilterIndex == 0)
+                                    wasSaved = IconUtility.SaveHeader(dialog.FileName, bmp, true);
+                                else if (dialog.FilterIndex == 2)
+                                {
+                                    bmp.Save(dialog.FileName, ImageFormat.Png);
+                                    wasSaved = true;
+                                }
+                                else if (dialog.FilterIndex == 3)
+                                {
+                                    bmp.Save(dialog.FileName, ImageFormat.Jpeg);
+                                    wasSaved = true;
+                                }
+                                else if (dialog.FilterIndex == 4)
+                                {
+                                    bmp.Save(dialog.FileName, ImageFormat.Bmp);
+                                    wasSaved = true;
+                                }
                             }
-                            else if (dialog.FilterIndex == 3)
+                            catch (Exception)
                             {
-                                bmp.Save(dialog.FileName, ImageFormat.Jpeg);
-                                wasSaved = true;
-                            }
-                            else if (dialog.FilterIndex == 4)
-                            {
-                                bmp.Save(dialog.FileName, ImageFormat.Bmp);
-                                wasSaved = true;
+                                // A file that cannot be written (locked, read-only, in a missing
+                                // folder) is not saved: File.Create throws an IOException or
+                                // UnauthorizedAccessException, GDI+ an ExternalException, or under
+                                // Mono a plain Exception.
                             }
 
                             if (wasSaved)
@@ -483,9 +499,13 @@ namespace IconTests
                             imageHolder.Image = null;
                         }
 
-                        // A file that GDI+ cannot decode throws OutOfMemoryException, which
-                        // propagates after the finally block.
+                        // A file that GDI+ cannot decode throws OutOfMemoryException; the picture
+                        // area is then left empty and the user is told.
                         imageHolder.Image = Image.FromFile(open.FileName);
+                    }
+                    catch (OutOfMemoryException)
+                    {
+                        MessageBox.Show(Resources.MessageLoadFileFail, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     finally
                     {

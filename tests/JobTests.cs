@@ -53,13 +53,19 @@ namespace IconTests.Tests
         public void ImportLoadsThePictureChosen()
         {
             string path = Ui.Picture("import.jpg", 20, 10);
+            string notAPicture = Ui.NewFile("import.png");
+            File.WriteAllText(notAPicture, "text");
             using (MainForm form = Ui.Start())
-            using (Dialogs dialogs = new Dialogs(Dialogs.File(path, 0, "Open")))
+            using (Dialogs dialogs = new Dialogs(Dialogs.File(path, 0, "Open"), Dialogs.File(notAPicture, 0, "Open"), Dialogs.Click("OK")))
             {
                 Ui.MenuItem(form, "toolButtonExportImport", "Import").PerformClick();
 
                 Assert.Equal(new[] { "DialogForm" }, dialogs.Seen);
                 Assert.Equal(new Size(20, 10), Ui.Holder(form).Image.Size);
+
+                Ui.MenuItem(form, "toolButtonExportImport", "Import").PerformClick();
+                Assert.Equal(new[] { "DialogForm", "DialogForm", "The picture could not be loaded." }, dialogs.Seen);
+                Assert.Null(Ui.Holder(form).Image);
             }
         }
 

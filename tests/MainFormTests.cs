@@ -33,6 +33,20 @@ namespace IconTests.Tests
             }
         }
 
+        [Fact]
+        public void AFileThatIsNoPictureStartsEmptyAndSaysSo()
+        {
+            string notAPicture = Ui.NewFile("start.png");
+            File.WriteAllText(notAPicture, "text");
+            using (Dialogs dialogs = new Dialogs(Dialogs.Click("OK")))
+            using (MainForm form = Ui.Start("-f", notAPicture))
+            {
+                Assert.Equal(new[] { "The picture could not be loaded." }, dialogs.Seen);
+                Assert.Null(Ui.Holder(form).Image);
+                Assert.Equal(3, Ui.Get<ToolStripSplitButton>(form, "toolButtonClear").DropDownItems.Count);
+            }
+        }
+
         [Theory]
         [InlineData("export.png", 2, new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' })]
         [InlineData("export.jpg", 3, new byte[] { 0xFF, 0xD8 })]
@@ -49,6 +63,24 @@ namespace IconTests.Tests
 
                 Assert.Equal("The file was saved.", dialogs.Seen.Last());
                 Assert.Equal(magic, File.ReadAllBytes(path).Take(magic.Length));
+            }
+        }
+
+        [Fact]
+        public void ExportToAFileThatCannotBeWrittenSaysSoAndShowsTheGripAgain()
+        {
+            string missingFolder = Path.Combine(Path.GetDirectoryName(Ui.NewFile("x")), "missing", "out");
+            using (MainForm form = Ui.Start())
+            using (Dialogs dialogs = new Dialogs(Dialogs.File(missingFolder + ".ico", 1, "Save"), Dialogs.Click("OK"),
+                Dialogs.File(missingFolder + ".png", 2, "Save"), Dialogs.Click("OK")))
+            {
+                Ui.Holder(form).Text = "Hi";
+
+                Ui.Get<ToolStripMenuItem>(form, "exportMenuItem").PerformClick();
+                Ui.Get<ToolStripMenuItem>(form, "exportMenuItem").PerformClick();
+
+                Assert.Equal(new[] { "DialogForm", "The file could not be saved.", "DialogForm", "The file could not be saved." }, dialogs.Seen);
+                Assert.False(Ui.Get<bool>(Ui.Holder(form), "_saving"));
             }
         }
 
