@@ -56,6 +56,8 @@ namespace IconTests
 			else
 			{
 				Type type = e.Exception.GetType();
+				// The exception is reported, not dropped; the application then keeps running.
+				MessageBox.Show(type.Name + ": " + e.Exception.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 	}

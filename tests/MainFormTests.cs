@@ -1,6 +1,9 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using IconTests.UI;
 using Xunit;
@@ -171,6 +174,37 @@ namespace IconTests.Tests
                 Assert.Equal(DialogResult.OK, about.ShowDialog());
                 Assert.Contains(Dialogs.All(about), c => c.Text == "Icons [Beta]");
             }
+        }
+
+        [Fact]
+        public void AnExceptionOnTheUiThreadIsReported()
+        {
+            using (Dialogs dialogs = new Dialogs(Dialogs.Click("OK")))
+            {
+                typeof(Program).GetMethod("Application_ThreadException", BindingFlags.Static | BindingFlags.NonPublic)
+                    .Invoke(null, new object[] { null, new ThreadExceptionEventArgs(new InvalidOperationException("Broken.")) });
+
+                Assert.Equal(new[] { "InvalidOperationException: Broken." }, dialogs.Seen);
+            }
+        }
+
+        [Fact]
+        public void TheToolbarStillDrawsAfterAnotherFormsRendererIsCollected()
+        {
+            using (MainForm form = Ui.Start())
+            {
+                LeaveARenderer();
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+
+                using (Bitmap shown = Ui.Snapshot(Ui.Get<ToolStrip>(form, "menuMain")))
+                    Assert.NotEqual(0, shown.GetPixel(shown.Width / 2, 1).ToArgb());
+            }
+        }
+
+        private static void LeaveARenderer()
+        {
+            new ButtonRender();
         }
 
         private static ImagePlaceholder Draw(MainForm form)

@@ -14,7 +14,7 @@ namespace IconTests.UI
 		#region Fields
 
 		/// <summary>
-		/// Base64 image data for the grip picture, decoded once when the type loads.
+		/// Base64 image data for the grip picture, decoded once for each renderer.
 		/// </summary>
 		private const string TITLEBARENCODED = "Qk16AQAAAAAAADYAAAAoAAAAIwAAAAMAAAABABgAAAAAAAAAAADEDgAAxA4AAAAAAAAAAAAAuGMy+/n5+/n5" +
 												"uGMyuGMy+/n5+/n5uGMyuGMy+/n5+/n5uGMyuGMy+/n5+/n5uGMyuGMy+/n5+/n5uGMyuGMy+/n5+/n5uGMyuGMy" +
@@ -24,9 +24,9 @@ namespace IconTests.UI
 												"zHtMRzIoRzIozHtMzHtMRzIoRzIozHtMzHtMRzIoRzIozHtMzHtMRzIoRzIozHtMzHtMRzIoRzIozHtMANj+";
 
 		/// <summary>
-		/// Grip used for title bar.
+		/// Grip used for title bar. Each renderer owns its copy, which its finalizer disposes.
 		/// </summary>
-		private static Bitmap titleBarGripBmp = new Bitmap(Image.FromStream(
+		private Bitmap titleBarGripBmp = new Bitmap(Image.FromStream(
 		   new MemoryStream(Convert.FromBase64String(TITLEBARENCODED)), true, false));
 
 		/// <summary>
@@ -199,7 +199,7 @@ namespace IconTests.UI
 		/// </summary>
 		/// <param name="g">The graphics instance passed to it by OnRenderGrip.</param>
 		/// <param name="rect">The entire toolstrip sized rectangle</param>
-		private static void DrawTitleBar(Graphics g, Rectangle rect)
+		private void DrawTitleBar(Graphics g, Rectangle rect)
 		{
 			if (g == null) return;
 			else if (rect.IsEmpty) return;
