@@ -74,12 +74,13 @@ namespace IconTests.Tests
         }
 
         [Fact]
-        public void AStrokeCountsOnceTwoAreStoredAndClearDrawingWipesThem()
+        public void OneStrokeCountsAsDrawnAClickDoesNotAndClearDrawingWipesIt()
         {
             using (MainForm form = Ui.Start())
             {
                 ImagePlaceholder holder = Ui.Holder(form);
-                Ui.Drag(holder, new Point(10, 50), new Point(20, 50), new Point(30, 50));
+                Ui.Drag(holder, new Point(10, 50));
+                Ui.Drag(holder, new Point(10, 60));
                 Assert.False(holder.IsDirty);
                 Ui.Drag(holder, new Point(10, 80), new Point(20, 80), new Point(30, 80));
                 Assert.True(holder.IsDirty);
@@ -104,6 +105,7 @@ namespace IconTests.Tests
                 Ui.Drag(holder, new Point(125, 95), new Point(150, 100), new Point(200, 150));
 
                 Assert.Equal(new Point(200, 150), Ui.TextArea(holder).Location);
+                Assert.False(holder.IsDirty);
                 using (Bitmap shown = Ui.Snapshot(holder))
                     Assert.NotEqual(holder.PenColor.ToArgb(), shown.GetPixel(175, 125).ToArgb());
             }

@@ -96,7 +96,7 @@ namespace IconTests.Tests
         }
 
         /// <summary>
-        /// Two pen strokes, the least that counts as drawn.
+        /// Two pen strokes.
         /// </summary>
         internal static void TwoStrokes(ImagePlaceholder holder)
         {

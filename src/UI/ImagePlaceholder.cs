@@ -574,8 +574,8 @@ namespace IconTests.UI
 				_pointsDraw.Add(_points.ToArray());
 				_pointsDraw.TrimExcess();
 				_points.Clear();
-				// IsDirty needs more than one stored array.
-				IsDirty = _pointsDraw.Count > 1;
+				// IsDirty needs one stored stroke that OnPaint draws, one of two points or more.
+				IsDirty = _pointsDraw.Exists(arr => arr.Length > 1);
 				if (IsDirty) Invalidate();
 			}
 			finally
