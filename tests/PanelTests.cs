@@ -48,6 +48,7 @@ namespace IconTests.Tests
                 Ui.Get<ToolStripSplitButton>(form, "toolButtonText").PerformButtonClick();
                 sizes.Text = "30";
                 sizes.Text = "big";
+                sizes.Text = "0";
                 Assert.Equal(30F, holder.TextFont.Size);
             }
         }

@@ -419,7 +419,8 @@ namespace IconTests.UI {
 
         /// <summary>
         /// This handler runs on both SelectedIndexChanged and TextChanged, so typing fires it on
-        /// every keystroke. Text that does not parse as an integer keeps the previous size.
+        /// every keystroke. Text that does not parse as an integer keeps the previous size, and in
+        /// text mode so does a size of zero or less.
         /// </summary>
         private void ComboFontSizeIndexChanged(Object sender, EventArgs e) {
             if(comboSizes.SelectedItem == null && String.IsNullOrEmpty(comboSizes.Text)) {
@@ -430,7 +431,7 @@ namespace IconTests.UI {
                 Int32 oldVal = 0;
                 if(_editType == PropertyEditType.Text) {
                     oldVal = _fontSize;
-                    if(!Int32.TryParse(s, out _fontSize)) {
+                    if(!Int32.TryParse(s, out _fontSize) || _fontSize <= 0) {
                         _fontSize = oldVal;
                     }
                     // The font size is compared after truncating to an integer, so a 10.5 pt font
