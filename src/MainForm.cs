@@ -228,9 +228,10 @@ namespace IconTests
             if (section == SectionClear.None)
                 return;
 
-            // Returns without asking when there is no text and no stroke. A loaded image alone
-            // does not bring up the prompt, even for All.
-            if (string.IsNullOrEmpty(imageHolder.Text) && !imageHolder.IsDirty)
+            // Returns without asking when there is no text and no stroke, and for All no image
+            // either.
+            if (string.IsNullOrEmpty(imageHolder.Text) && !imageHolder.IsDirty
+                && (section != SectionClear.All || imageHolder.Image == null))
                 return;
 
             DialogResult result = DialogResult.None;
@@ -248,6 +249,8 @@ namespace IconTests
                     // show the same text.
                     imageHolder.Text = string.Empty;
                     propertyBlock.TypedText = imageHolder.Text;
+                    if (imageHolder.Image != null)
+                        imageHolder.Image.Dispose();
                     imageHolder.Image = null;
                     imageHolder.Invalidate();
                 }
@@ -653,6 +656,8 @@ namespace IconTests
         /// </summary>
         void PasteImageClick(object sender, EventArgs e)
         {
+            // The image replaced by a paste is disposed, which releases its file.
+            Image oldImage = this.imageHolder.Image;
             try
             {
                 if (Clipboard.ContainsImage())
@@ -671,11 +676,10 @@ namespace IconTests
 
                             try
                             {
-                                // The extension is looked up in the open-dialog filter text, and
-                                // the match is case-sensitive: "a.png" yields "*.png" and loads,
-                                // while "a.PNG" yields "*.PNG" and is skipped.
+                                // The extension is looked up, lower-cased, in the open-dialog
+                                // filter text: "a.png" and "a.PNG" both yield "*.png" and load.
                                 if ("Common Image Types *.*|*.ico;*.jpg;*.jpeg;*.bmp;*.png;|JPEG (*.jpg)|*.jpeg;*.jpg|Bitmap (*.bmp)|*.bmp|PNG (*.png)|*.png;|Icon (*.ico)|*.ico;"
-                                    .Contains("*" + Path.GetExtension(s)))
+                                    .Contains("*" + Path.GetExtension(s).ToLowerInvariant()))
                                 {
                                     this.imageHolder.Image = Image.FromFile(s);
                                 }
@@ -702,6 +706,8 @@ namespace IconTests
             finally
             {
                 // Repaints even when reading the clipboard throws.
+                if (oldImage != null && oldImage != this.imageHolder.Image)
+                    oldImage.Dispose();
                 this.imageHolder.Invalidate();
             }
         }

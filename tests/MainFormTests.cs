@@ -152,12 +152,12 @@ namespace IconTests.Tests
         }
 
         [Fact]
-        public void APictureAloneAsksNothingToClear()
+        public void APictureAloneAsksNothingToClearTheText()
         {
             using (MainForm form = Ui.Start("-f", Ui.Picture("alone.png", 9, 7)))
             using (Dialogs dialogs = new Dialogs())
             {
-                Ui.MenuItem(form, "toolButtonClear", "All").PerformClick();
+                Ui.MenuItem(form, "toolButtonClear", "Text").PerformClick();
                 Application.DoEvents();
 
                 Assert.Empty(dialogs.Seen);

@@ -209,13 +209,13 @@ namespace IconTests.UI
 				// down. With integer division, a 200-wide strip and a 35-wide image put the image
 				// at x = 100 - 17 = 83.
 				g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-				g.DrawLine(new Pen(titlebarColor1), rect.X, rect.Y, rect.X + rect.Width, rect.Y);
-				g.DrawLine(new Pen(titlebarColor2), rect.X, rect.Y + 1, rect.X + rect.Width, rect.Y + 1);
-				g.DrawLine(new Pen(titlebarColor3), rect.X, rect.Y + 2, rect.X + rect.Width, rect.Y + 2);
-				g.DrawLine(new Pen(titlebarColor4), rect.X, rect.Y + 3, rect.X + rect.Width, rect.Y + 3);
-				g.DrawLine(new Pen(titlebarColor5), rect.X, rect.Y + 4, rect.X + rect.Width, rect.Y + 4);
-				g.DrawLine(new Pen(titlebarColor6), rect.X, rect.Y + 5, rect.X + rect.Width, rect.Y + 5);
-				g.DrawLine(new Pen(titlebarColor7), rect.X, rect.Y + 6, rect.X + rect.Width, rect.Y + 6);
+				using (Pen pen = new Pen(titlebarColor1)) g.DrawLine(pen, rect.X, rect.Y, rect.X + rect.Width, rect.Y);
+				using (Pen pen = new Pen(titlebarColor2)) g.DrawLine(pen, rect.X, rect.Y + 1, rect.X + rect.Width, rect.Y + 1);
+				using (Pen pen = new Pen(titlebarColor3)) g.DrawLine(pen, rect.X, rect.Y + 2, rect.X + rect.Width, rect.Y + 2);
+				using (Pen pen = new Pen(titlebarColor4)) g.DrawLine(pen, rect.X, rect.Y + 3, rect.X + rect.Width, rect.Y + 3);
+				using (Pen pen = new Pen(titlebarColor5)) g.DrawLine(pen, rect.X, rect.Y + 4, rect.X + rect.Width, rect.Y + 4);
+				using (Pen pen = new Pen(titlebarColor6)) g.DrawLine(pen, rect.X, rect.Y + 5, rect.X + rect.Width, rect.Y + 5);
+				using (Pen pen = new Pen(titlebarColor7)) g.DrawLine(pen, rect.X, rect.Y + 6, rect.X + rect.Width, rect.Y + 6);
 				Image tiBarImg = titleBarGripBmp;
 				if (tiBarImg != null)
 					g.DrawImage(tiBarImg,

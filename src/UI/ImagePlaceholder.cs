@@ -319,11 +319,11 @@ namespace IconTests.UI
         /// <returns></returns>
         private int GetLinesLength()
         {
-            // The split is on each newline character, so on Windows one "\r\n" leaves an empty
-            // entry between its two characters. For example, "a\r\nb" counts as 3 lines.
+            // The split is on the whole newline string, so on Windows one "\r\n" is one break.
+            // For example, "a\r\nb" counts as 2 lines.
             if (String.IsNullOrEmpty(_text)) return 1;
             else if (_text.Contains(Environment.NewLine))
-                return _text.Split(Environment.NewLine.ToCharArray()).Length;
+                return _text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None).Length;
             else return 1;
         }
 
@@ -376,19 +376,21 @@ namespace IconTests.UI
                 // right of and below _lastTextPosition, against 1 pixel without 3-D.
                 if (_textThree)
                 {
-                    Color urColor = Color.FromArgb(0, 0, 0, 20);
+                    Color urColor = Color.FromArgb(20, 0, 0, 0);
                     for (int i = 0; i < 10; ++i)
                     {
-                        pe.Graphics.DrawString(_text, _font, new SolidBrush(urColor),
-                           rect, StringFormat.GenericDefault);
+                        using (SolidBrush brush = new SolidBrush(urColor))
+                            pe.Graphics.DrawString(_text, _font, brush,
+                               rect, StringFormat.GenericDefault);
                         rect.X += 1;
                         rect.Y += 1;
                     }
                     urColor = Color.Gray;
                     for (int i = 0; i < 3; ++i)
                     {
-                        pe.Graphics.DrawString(_text, _font, new SolidBrush(urColor),
-                           rect, StringFormat.GenericDefault);
+                        using (SolidBrush brush = new SolidBrush(urColor))
+                            pe.Graphics.DrawString(_text, _font, brush,
+                               rect, StringFormat.GenericDefault);
                         rect.X += 1;
                         rect.Y += 1;
                     }
@@ -398,8 +400,9 @@ namespace IconTests.UI
                 rect.Height = 10 + (int)_font.GetHeight() * GetLinesLength();
                 rect.X += 1;
                 rect.Y += 1;
-                pe.Graphics.DrawString(_text, _font, new SolidBrush(_color),
-                   rect, StringFormat.GenericDefault);
+                using (SolidBrush brush = new SolidBrush(_color))
+                    pe.Graphics.DrawString(_text, _font, brush,
+                       rect, StringFormat.GenericDefault);
                 // The stored text area only grows here, so a taller render widens the hit area for
                 // moving and scrolling.
                 if (rect.Height > _lastTextPosition.Height)

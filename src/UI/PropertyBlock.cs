@@ -312,7 +312,7 @@ namespace IconTests.UI {
                     using(SolidBrush b = new SolidBrush(item.Value)) {
                         // A selected row is filled entirely with its colour. Other rows show the
                         // colour only as a swatch in the right half, beside the name.
-                        if(e.State == DrawItemState.Selected) {
+                        if((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
                             e.Graphics.FillRectangle(b, e.Bounds);
                         } else {
                             e.Graphics.FillRectangle(b, halfRect);
@@ -320,6 +320,7 @@ namespace IconTests.UI {
                         e.Graphics.DrawRectangle(Pens.Black, e.Bounds);
                     }
                     e.Graphics.DrawString(item.Name, e.Font, Brushes.Black, e.Bounds, drawFormat);
+                    drawFormat.Dispose();
                 }
             }
         }
@@ -507,7 +508,10 @@ namespace IconTests.UI {
                 if(checkItalic.Checked) {
                     _fontStyle = FontStyle.Italic | _fontStyle;
                 }
-                _fontSelected = new Font(_fontSelected.Name, _fontSelected.Size, _fontStyle);
+                // The old font is disposed once it is replaced, as in ComboFontIndexChanged.
+                Font oldFont = _fontSelected;
+                _fontSelected = new Font(oldFont.Name, oldFont.Size, _fontStyle);
+                oldFont.Dispose();
                 if(Events[CSZ] != null) {
                     EventHandler handler = (EventHandler)Events[CSZ];
                     if(handler != null) {
