@@ -18,12 +18,12 @@ namespace IconTests.UI {
         /// Each event gets its own key object in the control's Events list. Only the identity of
         /// the object matters, so each key must stay a distinct instance.
         /// </summary>
-        private static readonly Object CS = new Object();
-        private static readonly Object CSZ = new Object();
-        private static readonly Object CTX = new Object();
-        private static readonly Object CCB = new Object();
-        private static readonly Object CBT = new Object();
-        private static readonly Object CLS = new Object();
+        private static readonly Object ColorSelectionChangedKey = new Object();
+        private static readonly Object FontSizeChangedKey = new Object();
+        private static readonly Object TextChangingKey = new Object();
+        private static readonly Object CheckChangeKey = new Object();
+        private static readonly Object EraseClickedKey = new Object();
+        private static readonly Object CloseClickedKey = new Object();
         private ColorItem _colorSelectedItem;
         private ColorItem _colorPenSelectedItem;
         private Font _fontSelected;
@@ -39,7 +39,7 @@ namespace IconTests.UI {
         private Boolean _internalIndexSet;
         #endregion
 
-        #region Contructor
+        #region Constructor
         public PropertyBlock() {
             InitializeComponent();
             Init();
@@ -50,43 +50,43 @@ namespace IconTests.UI {
         [Description("Handler for a color selection change.")]
         [Browsable(true)]
         public event EventHandler ColorSelectionChanged {
-            add { Events.AddHandler(CS, value); }
-            remove { Events.RemoveHandler(CS, value); }
+            add { Events.AddHandler(ColorSelectionChangedKey, value); }
+            remove { Events.RemoveHandler(ColorSelectionChangedKey, value); }
         }
 
         [Description("Handler for a font size selection change.")]
         [Browsable(true)]
         public event EventHandler FontSizeChanged {
-            add { Events.AddHandler(CSZ, value); }
-            remove { Events.RemoveHandler(CSZ, value); }
+            add { Events.AddHandler(FontSizeChangedKey, value); }
+            remove { Events.RemoveHandler(FontSizeChangedKey, value); }
         }
 
         [Description("Handler for the typed text changed event.")]
         [Browsable(true)]
         public event EventHandler TextChanging {
-            add { Events.AddHandler(CTX, value); }
-            remove { Events.RemoveHandler(CTX, value); }
+            add { Events.AddHandler(TextChangingKey, value); }
+            remove { Events.RemoveHandler(TextChangingKey, value); }
         }
 
         [Description("Checkbox check changed handler.")]
         [Browsable(true)]
         public event EventHandler CheckChange {
-            add { Events.AddHandler(CCB, value); }
-            remove { Events.RemoveHandler(CCB, value); }
+            add { Events.AddHandler(CheckChangeKey, value); }
+            remove { Events.RemoveHandler(CheckChangeKey, value); }
         }
 
         [Description("Erase button click handler.")]
         [Browsable(true)]
         public event EventHandler EraseClicked {
-            add { Events.AddHandler(CBT, value); }
-            remove { Events.RemoveHandler(CBT, value); }
+            add { Events.AddHandler(EraseClickedKey, value); }
+            remove { Events.RemoveHandler(EraseClickedKey, value); }
         }
 
         [Description("Close button clicked event for custom display.")]
         [Browsable(true)]
         public event EventHandler CloseClicked {
-            add { Events.AddHandler(CLS, value); }
-            remove { Events.RemoveHandler(CLS, value); }
+            add { Events.AddHandler(CloseClickedKey, value); }
+            remove { Events.RemoveHandler(CloseClickedKey, value); }
         }
         #endregion
 
@@ -248,8 +248,8 @@ namespace IconTests.UI {
 
         #region Event Methods
         private void EraseClick(object sender, EventArgs e) {
-            if(Events[CBT] != null) {
-                EventHandler handler = (EventHandler)Events[CBT];
+            if(Events[EraseClickedKey] != null) {
+                EventHandler handler = (EventHandler)Events[EraseClickedKey];
                 if(handler != null) {
                     handler(this, e);
                 }
@@ -257,8 +257,8 @@ namespace IconTests.UI {
         }
 
         private void CloseClick(object sender, EventArgs e) {
-            if(Events[CLS] != null) {
-                EventHandler handler = (EventHandler)Events[CLS];
+            if(Events[CloseClickedKey] != null) {
+                EventHandler handler = (EventHandler)Events[CloseClickedKey];
                 if(handler != null) {
                     handler(this, EventArgs.Empty);
                 }
@@ -270,8 +270,8 @@ namespace IconTests.UI {
             if (Events == null) {
                 return;
             }
-            if(Events[CTX] != null) {
-                EventHandler handler = (EventHandler)Events[CTX];
+            if(Events[TextChangingKey] != null) {
+                EventHandler handler = (EventHandler)Events[TextChangingKey];
                 if(handler != null) {
                     handler(this, e);
                 }
@@ -339,16 +339,14 @@ namespace IconTests.UI {
                     // The pick goes to the text colour or the pen colour depending on the mode. In
                     // None mode neither is changed, but ColorSelectionChanged is still raised.
                     if(_editType == PropertyEditType.Text) {
-                        _colorSelectedItem = null;
                         _colorSelectedItem = ci;
                         labelSelectedColor.BackColor = _colorSelectedItem.Value;
                     } else if(_editType == PropertyEditType.Pen) {
-                        _colorPenSelectedItem = null;
                         _colorPenSelectedItem = ci;
                         labelSelectedColor.BackColor = _colorPenSelectedItem.Value;
                     }
-                    if (Events[CS] != null) {
-                        EventHandler handler = (EventHandler)Events[CS];
+                    if (Events[ColorSelectionChangedKey] != null) {
+                        EventHandler handler = (EventHandler)Events[ColorSelectionChangedKey];
                         if (handler != null) {
                             handler(this, e);
                         }
@@ -384,8 +382,8 @@ namespace IconTests.UI {
                     } else {
                         labelSelectedColor.BackColor = _colorPenSelectedItem.Value;
                     }
-                    if (Events[CS] != null) {
-                        EventHandler handler = (EventHandler)Events[CS];
+                    if (Events[ColorSelectionChangedKey] != null) {
+                        EventHandler handler = (EventHandler)Events[ColorSelectionChangedKey];
                         if (handler != null) {
                             handler(this, e);
                         }
@@ -449,8 +447,8 @@ namespace IconTests.UI {
                     }
                     // In pen mode the number is the pen thickness and FontSizeChanged is raised on
                     // every parse attempt.
-                    if(Events[CSZ] != null) {
-                        EventHandler handler = (EventHandler)Events[CSZ];
+                    if(Events[FontSizeChangedKey] != null) {
+                        EventHandler handler = (EventHandler)Events[FontSizeChangedKey];
                         if(handler != null) {
                             handler(this, e);
                         }
@@ -481,8 +479,8 @@ namespace IconTests.UI {
                 // The new font keeps the chosen family and applies the current integer size and
                 // style.
                 _fontSelected = new Font(l.Font.Name, _fontSize, _fontStyle);
-                if(Events[CSZ] != null) {
-                    EventHandler handler = (EventHandler)Events[CSZ];
+                if(Events[FontSizeChangedKey] != null) {
+                    EventHandler handler = (EventHandler)Events[FontSizeChangedKey];
                     if(handler != null) {
                         handler(this, e);
                     }
@@ -512,8 +510,8 @@ namespace IconTests.UI {
                 Font oldFont = _fontSelected;
                 _fontSelected = new Font(oldFont.Name, oldFont.Size, _fontStyle);
                 oldFont.Dispose();
-                if(Events[CSZ] != null) {
-                    EventHandler handler = (EventHandler)Events[CSZ];
+                if(Events[FontSizeChangedKey] != null) {
+                    EventHandler handler = (EventHandler)Events[FontSizeChangedKey];
                     if(handler != null) {
                         handler(this, e);
                     }
@@ -524,8 +522,8 @@ namespace IconTests.UI {
 
         #region Check Change Event Methods
         private void CheckChanged(object sender, EventArgs e) {
-            if(Events[CCB] != null) {
-                EventHandler handler = (EventHandler)Events[CCB];
+            if(Events[CheckChangeKey] != null) {
+                EventHandler handler = (EventHandler)Events[CheckChangeKey];
                 if(handler != null) {
                     handler(this, EventArgs.Empty);
                 }
