@@ -15,18 +15,18 @@ namespace IconTests.UI
 	{
 		#region Constants
 		/// <summary>
-		/// ONE is the floor for the pen width in OnPaint. TWO is the default width and also feeds
-		/// the DefaultValue attribute, so both must stay compile-time constants.
+		/// MINPENWIDTH is the floor for the pen width in OnPaint. DEFAULTPENWIDTH is the default
+		/// width and also feeds the DefaultValue attribute, so both must stay compile-time constants.
 		/// </summary>
-		private const float ONE = 00001.00F; // Unit one.
-		private const float TWO = 00002.00F; // Unit two.
+		private const float MINPENWIDTH = 1.0F;
+		private const float DEFAULTPENWIDTH = 2.0F;
 		#endregion
 
 		#region Fields
 		/// <summary>
 		/// Color matrix used to apply the image alpha when drawing the bitmap.
 		/// </summary>
-		private static readonly ColorMatrix MTRALPHA = new ColorMatrix()
+		private static readonly ColorMatrix ALPHAMATRIX = new ColorMatrix()
 		{
 			Matrix00 = 1.0F,
 			Matrix11 = 1.0F,
@@ -58,7 +58,7 @@ namespace IconTests.UI
 		private bool _isMoving; // Indicates that the overlay text is moving on the Image.
 		private bool _isResizing; // Indicates that the Image should be resized based on size grip being moved.
 		private bool _saving; // Do not show size grip at this time.
-		private bool _textThree; // Indicates that the overlay text is 3-D render and shadowing.
+		private bool _isThreeD; // Indicates that the overlay text is 3-D render and shadowing.
 		private bool _isDraw; // If the free-hand drawing is active.
 
 		private string _text; // Overlay Text for custom image.
@@ -153,7 +153,7 @@ namespace IconTests.UI
 		}
 
 		/// <summary>
-		/// The text to display as an overlay for this instance of the Filter classes.
+		/// The text to display as an overlay on the picture.
 		/// </summary>
 		[DefaultValue("")]
 		[Description("The custom text to display as an overlay.")]
@@ -203,7 +203,7 @@ namespace IconTests.UI
 		}
 
 		/// <summary>
-		/// The amount of alpha to use for the current filter instance.
+		/// The amount of alpha to use for drawing the picture.
 		/// </summary>
 		[Description("The alpha 0 to 1 for the image being displayed.")]
 		[Browsable(true)]
@@ -242,7 +242,7 @@ namespace IconTests.UI
 		/// The width of the freehand drawing.
 		/// </summary>
 		[Description("The width to use for the free hand drawing pen.")]
-		[DefaultValue(TWO)]
+		[DefaultValue(DEFAULTPENWIDTH)]
 		[Browsable(true)]
 		public float PenWidth
 		{
@@ -266,16 +266,16 @@ namespace IconTests.UI
 		[DefaultValue(false)]
 		public bool IsThreeD
 		{
-			get { return this._textThree; }
+			get { return this._isThreeD; }
 			set
 			{
-				_textThree = value;
+				_isThreeD = value;
 				Invalidate();
 			}
 		}
 
 		/// <summary>
-		/// Gives any of the Filter classes the ability to know if anything has been changed by drawing.
+		/// Tells callers whether anything has been drawn with the pen.
 		/// </summary>
 		[Browsable(false)]
 		public bool IsDirty
@@ -304,7 +304,7 @@ namespace IconTests.UI
             _font = new Font("Tahoma", 10.0F, FontStyle.Regular);
             _color = Color.Green;
             _colorPen = Color.Blue;
-            _widthPen = TWO;
+            _widthPen = DEFAULTPENWIDTH;
             _lastTextPosition = new Rectangle(this.Top, this.Left, this.Width, 36);
             this.BackColor = Color.Transparent;
             this.BackgroundImageLayout = ImageLayout.Stretch;
@@ -357,12 +357,12 @@ namespace IconTests.UI
                     // The matrix is static and shared by every instance, so its alpha is set again
                     // from this instance before each draw. Matrix33 scales the alpha channel: at
                     // 0.5, an opaque pixel renders at about half opacity.
-                    MTRALPHA.Matrix33 = _imageAlpha;
-                    ia.SetColorMatrix(MTRALPHA, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+                    ALPHAMATRIX.Matrix33 = _imageAlpha;
+                    ia.SetColorMatrix(ALPHAMATRIX, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
                     // The whole source image, in pixels, is stretched over the whole control.
                     pe.Graphics.DrawImage(this.Image,
                        this.ClientRectangle,
-                       default(float), default(float), Image.Width, Image.Height,
+                       0F, 0F, Image.Width, Image.Height,
                        GraphicsUnit.Pixel, ia);
                 }
             }
@@ -374,21 +374,21 @@ namespace IconTests.UI
                 // The 3-D effect draws ten shadow copies and then three gray copies, each one
                 // pixel further down and right. The final colored text therefore sits 14 pixels
                 // right of and below _lastTextPosition, against 1 pixel without 3-D.
-                if (_textThree)
+                if (_isThreeD)
                 {
-                    Color urColor = Color.FromArgb(20, 0, 0, 0);
+                    Color shadowColor = Color.FromArgb(20, 0, 0, 0);
                     for (int i = 0; i < 10; ++i)
                     {
-                        using (SolidBrush brush = new SolidBrush(urColor))
+                        using (SolidBrush brush = new SolidBrush(shadowColor))
                             pe.Graphics.DrawString(_text, _font, brush,
                                rect, StringFormat.GenericDefault);
                         rect.X += 1;
                         rect.Y += 1;
                     }
-                    urColor = Color.Gray;
+                    shadowColor = Color.Gray;
                     for (int i = 0; i < 3; ++i)
                     {
-                        using (SolidBrush brush = new SolidBrush(urColor))
+                        using (SolidBrush brush = new SolidBrush(shadowColor))
                             pe.Graphics.DrawString(_text, _font, brush,
                                rect, StringFormat.GenericDefault);
                         rect.X += 1;
@@ -424,7 +424,7 @@ namespace IconTests.UI
 			}
 			// PenWidth already refuses values of zero or less. This clamp raises any width below
 			// one to one.
-			if (_widthPen < ONE) _widthPen = ONE;
+			if (_widthPen < MINPENWIDTH) _widthPen = MINPENWIDTH;
 			using (Pen pen = new Pen(_colorPen, _widthPen))
 			{
 				foreach (Point[] arr in _pointsDraw)
