@@ -46,7 +46,7 @@ namespace IconTests
         /// </summary>
         private bool _dialogOpen;
         private ToolStripMenuItem pasteClipMenuItem;
-        #endregion Feilds
+        #endregion Fields
 
         #region Constructor
 
@@ -484,9 +484,8 @@ namespace IconTests
         {
             using (OpenFileDialog open = new OpenFileDialog())
             {
-                // Keep this filter string identical to the one in PasteImageClick, which searches
-                // it for file extensions.
-                open.Filter = "Common Image Types *.*|*.ico;*.jpg;*.jpeg;*.bmp;*.png;|JPEG (*.jpg)|*.jpeg;*.jpg|Bitmap (*.bmp)|*.bmp|PNG (*.png)|*.png;|Icon (*.ico)|*.ico;";
+                // PasteImageClick searches the same filter for file extensions.
+                open.Filter = IconUtility.IMGFILTERDLG;
                 open.ValidateNames = true;
                 open.CheckFileExists = true;
                 _dialogOpen = true;
@@ -678,8 +677,7 @@ namespace IconTests
                             {
                                 // The extension is looked up, lower-cased, in the open-dialog
                                 // filter text: "a.png" and "a.PNG" both yield "*.png" and load.
-                                if ("Common Image Types *.*|*.ico;*.jpg;*.jpeg;*.bmp;*.png;|JPEG (*.jpg)|*.jpeg;*.jpg|Bitmap (*.bmp)|*.bmp|PNG (*.png)|*.png;|Icon (*.ico)|*.ico;"
-                                    .Contains("*" + Path.GetExtension(s).ToLowerInvariant()))
+                                if (IconUtility.IMGFILTERDLG.Contains("*" + Path.GetExtension(s).ToLowerInvariant()))
                                 {
                                     this.imageHolder.Image = Image.FromFile(s);
                                 }
