@@ -1,6 +1,4 @@
 using System;
-using System.Text;
-using System;
 
 
 namespace IconTests
@@ -26,7 +24,7 @@ namespace IconTests
         /// <summary>
         /// FixedValue For Bitmap
         /// </summary>
-        private const Byte ZERORESERVED = (Byte)0;
+        private const Byte ZERORESERVED = 0;
         #endregion
         #region PRIMATIVE FIELDS (AND READONLY PROPERTY REPRESENTATION FOR SOME)
         /// <summary>
@@ -34,7 +32,7 @@ namespace IconTests
         /// </summary>
         internal static int EntriesMaxSize
         {
-            get { return (int)MAXSIZE; }
+            get { return MAXSIZE; }
         }
 
         private byte _width;
@@ -69,13 +67,13 @@ namespace IconTests
         {
             set
             {
-                if (value > (UInt16)Byte.MaxValue || value < (Byte)0)
+                if (value > Byte.MaxValue || value < 0)
                 {
-                    _width = (byte)0;
+                    _width = 0;
                     return;
                 }
 
-                _width = (byte)value;
+                _width = value;
             }
         }
 
@@ -83,13 +81,13 @@ namespace IconTests
         {
             set
             {
-                if (value > (UInt16)Byte.MaxValue || value < (Byte)0)
+                if (value > Byte.MaxValue || value < 0)
                 {
-                    _height = (byte)0;
+                    _height = 0;
                     return;
                 }
 
-                _height = (byte)value;
+                _height = value;
 
             }
         }

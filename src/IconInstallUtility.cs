@@ -14,7 +14,7 @@ namespace IconTests
         private const string APPNAME = "ICONSBETA.EXE";
         private const string PARPATH = "assemblypath";
         private const string PARINLOCATION = "InstallLocation";
-        private const string APPPTHSTART = "\\Northwind Labs\\Icons [Beta]\\";
+        private const string APPSUBFOLDER = "\\Northwind Labs\\Icons [Beta]\\";
 
         public override void Rollback(System.Collections.IDictionary savedState)
         {
@@ -49,7 +49,7 @@ namespace IconTests
                     }
                     else
                     {
-                        assemblyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + APPPTHSTART;
+                        assemblyPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + APPSUBFOLDER;
                     }
                 }
                 catch (ArgumentException)

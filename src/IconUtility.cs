@@ -70,8 +70,8 @@ namespace IconTests
 				// FRAMES must not exceed SIZES.Length, because each frame index reads SIZES[i].
 				headerDir.ImageCount = FRAMES;
 				// The first image starts right after the directory and all entries.
-				int headerSize = ((HeaderEntry.EntriesMaxSize * FRAMES) + HeaderDir.Size);
-				headerEntries = new List<HeaderEntry>((int)headerDir.ImageCount);
+				int headerSize = HeaderEntry.EntriesMaxSize * FRAMES + HeaderDir.Size;
+				headerEntries = new List<HeaderEntry>(headerDir.ImageCount);
 				using (MemoryStream mStream = new MemoryStream())
 				{
 					for (int i = 0; i < FRAMES; ++i)

@@ -216,10 +216,9 @@ namespace IconTests.UI
 				using (Pen pen = new Pen(titlebarColor5)) g.DrawLine(pen, rect.X, rect.Y + 4, rect.X + rect.Width, rect.Y + 4);
 				using (Pen pen = new Pen(titlebarColor6)) g.DrawLine(pen, rect.X, rect.Y + 5, rect.X + rect.Width, rect.Y + 5);
 				using (Pen pen = new Pen(titlebarColor7)) g.DrawLine(pen, rect.X, rect.Y + 6, rect.X + rect.Width, rect.Y + 6);
-				Image tiBarImg = titleBarGripBmp;
-				if (tiBarImg != null)
-					g.DrawImage(tiBarImg,
-					   new Point(rect.X + (rect.Width / 2 - tiBarImg.Width / 2), rect.Y + 1));
+				if (titleBarGripBmp != null)
+					g.DrawImage(titleBarGripBmp,
+					   new Point(rect.X + (rect.Width / 2 - titleBarGripBmp.Width / 2), rect.Y + 1));
 			}
 		}
 		#endregion

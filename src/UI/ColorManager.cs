@@ -1,7 +1,5 @@
 using System.Drawing;
 using System.Reflection;
-using System.Windows.Forms;
-using System.Drawing.Design;
 
 namespace IconTests.UI
 {
@@ -19,19 +17,19 @@ namespace IconTests.UI
             ColorItem[] items = null;
 
             // Each public static property of Color is one named color, such as Red or Transparent.
-            PropertyInfo[] bookMarkStyles = typeof(Color).GetProperties(BindingFlags.Static | BindingFlags.Public);
-            if (bookMarkStyles != null)
+            PropertyInfo[] colorProperties = typeof(Color).GetProperties(BindingFlags.Static | BindingFlags.Public);
+            if (colorProperties != null)
             {
                 // The array is sized to the property count, and its slots are filled in property
                 // order.
-                items = new ColorItem[bookMarkStyles.Length];
+                items = new ColorItem[colorProperties.Length];
                 int index = 0;
                 ColorItem item = null;
-                foreach (PropertyInfo propertyInfo in bookMarkStyles)
+                foreach (PropertyInfo propertyInfo in colorProperties)
                 {
                     if (propertyInfo != null)
                     {
-                        if (bookMarkStyles[index] != null)
+                        if (colorProperties[index] != null)
                         {
                             item = new ColorItem();
                             item.Name = propertyInfo.Name;
